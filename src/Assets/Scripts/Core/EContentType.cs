@@ -1,0 +1,9 @@
+namespace BelroLix.Core
+{
+  public enum EContentType
+  {
+    JSON,
+    URL_ENCODED,
+    TEXT
+  }
+}

@@ -1,0 +1,8 @@
+namespace BelroLix.Core
+{
+  public enum EHeaderType
+  {
+    AUTHORIZE,
+    REGULAR_POST
+  }
+}

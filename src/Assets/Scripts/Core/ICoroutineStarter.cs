@@ -1,0 +1,9 @@
+using System.Collections;
+
+namespace BelroLix.Core
+{
+  public interface ICoroutineStarter
+  {
+    void ExecuteCoroutine(IEnumerator routine);
+  }
+}
